@@ -88,7 +88,10 @@ namespace test{
 				return isFadeOut;
 			}
 			set {
+				// A fade asked for from outside ends in silence, also during a fade-in, which
+				// Update would otherwise take for a track switch and leave no track to play.
 				isFadeOut = value;	
+				isTransitioning = false;
 			}
 		}
 

@@ -187,7 +187,7 @@ namespace test
 					indexId = prefix + i.ToString ();
 					// A missing or unreadable file throws and the catch drops that scene; any
 					// later Next, fork or choice naming it will throw on lookup.
-					streamReader = new StreamReader ("/Application/Content/Scenes/" + indexId + ".txt");
+					streamReader = new StreamReader ("Application/Content/Scenes/" + indexId + ".txt");
 
 
 					while ((line = streamReader.ReadLine ()) != null) {

@@ -83,6 +83,10 @@ namespace test
 
 		protected void MeasureMenu()
 		{
+			foreach (string item in menuChoices) {
+				Width = System.Math.Max (Width, menuLabel.FontMap.Font.GetTextWidth (item));
+			}
+			Height = menuChoices.Count * menuLabel.FontMap.CharPixelHeight;
 		}
 		/*
 		 * Checks to see if the component is visible.
