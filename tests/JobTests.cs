@@ -134,7 +134,8 @@ namespace tests
 		{
 			string output = Run (ToFirstScene, ToBeach, ToTraining, TrainToFork, Lines ("cross", "5"));
 
-			InOrder (output, "Purchase the full game for $1.99 ?", "Yes, purchase for the price above.", "store purchase D4FULL", "Purchase was unsuccessful.");
+			InOrder (output, "Purchase the full game for $1.99 ?", "Yes, purchase for the price above.", "store purchase D4FULL",
+				"\"Purchase was unsuccessful. End of free trial. Full game will not be / unlocked.\" white");
 			Assert.DoesNotContain ("Ellie waits for you after class.", output);
 		}
 
