@@ -28,15 +28,15 @@ namespace Sce.PlayStation.Core.Environment
 				line = Console.In.ReadLine ();
 				if (line == null)
 					System.Environment.Exit (0);
-			} while (int.TryParse (line.Trim (), out frames) && frames <= 0);
-			if (int.TryParse (line.Trim (), out frames)) {
-				idleFrames = frames - 1;
-				return;
-			}
-			foreach (string word in line.Split (new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries)) {
-				if (!Input2.GamePad0.TakeWord (word.ToLowerInvariant ()))
-					Console.Error.WriteLine ("unknown input: " + word);
-			}
+				if (!int.TryParse (line.Trim (), out frames)) {
+					foreach (string word in line.Split (new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries)) {
+						if (!Input2.GamePad0.TakeWord (word.ToLowerInvariant ()))
+							Console.Error.WriteLine ("unknown input: " + word);
+					}
+					return;
+				}
+			} while (frames <= 0);
+			idleFrames = frames - 1;
 		}
 	}
 }
