@@ -46,7 +46,7 @@ namespace test
 			textLabel = Engine.AddLabel (scene, "", new Vector2 (MARGIN, boxTop + MARGIN), font);
 
 			// The Menu was added before the background and portrait; added again it draws over the
-			// box, below the question, with the pointer one texture width left of the label.
+			// box, below the question. Each choice puts the pointer one texture width left of it.
 			menu = AppMain.gamePlayScreen.Menu;
 			scene.RemoveChild (menu.MenuLabel, false);
 			scene.RemoveChild (menu.Pointer, false);
@@ -56,7 +56,6 @@ namespace test
 			Vector2 menuPosition = new Vector2 (MARGIN + pointerWidth, AppMain.height - (boxTop + MARGIN + 2 * Engine.DIALOGUE_FONT_SIZE) - menu.MenuLabel.CharWorldHeight);
 			pointerPosition = new Vector2 (menuPosition.X - pointerWidth, menuPosition.Y);
 			Engine.SetRectanglePosition (menu.MenuLabel, scene, menuPosition);
-			Engine.SetRectanglePosition (menu.Pointer, scene, pointerPosition);
 
 			Reset ();
 		}
