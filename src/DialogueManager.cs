@@ -20,7 +20,6 @@ namespace test
 		private Label textLabel;
 		private Font font;
 		private MenuComponent menu;
-		private Vector2 pointerPosition;
 		private string shownText;
 
 		public DialogueManager ()
@@ -46,7 +45,7 @@ namespace test
 			textLabel = Engine.AddLabel (scene, "", new Vector2 (MARGIN, boxTop + MARGIN), font);
 
 			// The Menu was added before the background and portrait; added again it draws over the
-			// box, below the question. Each choice puts the pointer one texture width left of it.
+			// box, below the question, with the pointer one texture width left of the label.
 			menu = AppMain.gamePlayScreen.Menu;
 			scene.RemoveChild (menu.MenuLabel, false);
 			scene.RemoveChild (menu.Pointer, false);
@@ -54,8 +53,9 @@ namespace test
 			scene.AddChild (menu.Pointer);
 			int pointerWidth = menu.Pointer.TextureInfo.Texture.Width;
 			Vector2 menuPosition = new Vector2 (MARGIN + pointerWidth, AppMain.height - (boxTop + MARGIN + 2 * Engine.DIALOGUE_FONT_SIZE) - menu.MenuLabel.CharWorldHeight);
-			pointerPosition = new Vector2 (menuPosition.X - pointerWidth, menuPosition.Y);
+			Vector2 pointerPosition = new Vector2 (menuPosition.X - pointerWidth, menuPosition.Y);
 			Engine.SetRectanglePosition (menu.MenuLabel, scene, menuPosition);
+			Engine.SetRectanglePosition (menu.Pointer, scene, pointerPosition);
 
 			Reset ();
 		}
@@ -114,8 +114,6 @@ namespace test
 					items.Add (line.Split ('|').First ().TrimStart ('-').Trim ());
 				}
 				menu.SetItems (items);
-				menu.SelectedIndex = 0;
-				Engine.SetRectanglePosition (menu.Pointer, scene, pointerPosition);
 				menu.Visible = true;
 			}
 			DrawDialogue = true;

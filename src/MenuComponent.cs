@@ -67,7 +67,7 @@ namespace test
 		}
 
 		/*
-		 * SetItems sets the items and resets the width and height.
+		 * SetItems sets the items, resets the width and height, and selects the first item.
 		 * Reference this via an outside class.
 		 */
 		public void SetItems(List<string> list)
@@ -76,6 +76,8 @@ namespace test
 			// text.
 			menuChoices = list;
 			menuLabel.Text = string.Join ("\n", menuChoices);
+			selectedIndex = 0;
+			pointer.Position = new Vector2 (pointer.Position.X, menuLabel.Position.Y);
 			Width = 0;
 			Height = 0;
 			MeasureMenu ();
@@ -147,8 +149,9 @@ namespace test
 			else {
 				menuLabel.Visible = false;
 				pointer.Visible = false;
-				// Hiding resets the selection so the menu reopens on the first item.
+				// Hiding resets the selection and the pointer so the menu reopens on the first item.
 				selectedIndex = 0;
+				pointer.Position = new Vector2 (pointer.Position.X, menuLabel.Position.Y);
 			}
 		}
 

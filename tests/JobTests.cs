@@ -81,6 +81,9 @@ namespace tests
 
 			InOrder (output, "\"Where do you go?\" white", "\"The classroom / The beach\" red", "pointer.png at 20,80",
 				NAV, "pointer.png at 20,52", NAV, "pointer.png at 20,80", SELECT, "Classroom.jpg", "Ellie.png", "Ellie is studying alone.");
+
+			// The beach was chosen; the next choice opens with the pointer on its first option.
+			InOrder (Run (ToFirstScene, ToBeach, ToTraining), "\"Train / Rest\" red at 44,80", "pointer.png at 20,80");
 		}
 
 		[Fact]
