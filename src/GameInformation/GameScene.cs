@@ -65,7 +65,7 @@ namespace test.GameInformation
 		}
 		public string WriteAll()
 		{
-			return "BG: " + BG + "\nPORTRAIT: " + Portrait + "\nATTR: " + Attribute + "\nNEXT: " + Next + "\nFORK: " + Fork + "\nCHOICE: " + Choice + "\nDIALOGUE: " + Dialogue + "\n";
+			return "BG: " + BG + "\nPORTRAIT: " + Portrait + "\nATTR: " + Attribute + "\nNEXT: " + Next + "\nFORK: " + string.Join (", ", Fork) + "\nCHOICE: " + string.Join (", ", Choice) + "\nDIALOGUE: " + string.Join (", ", Dialogue) + "\n";
 		}
 	}
 }
