@@ -15,7 +15,6 @@ namespace test
 	{
 		private const int MARGIN = 20;
 
-		private Scene scene;
 		private SpriteUV box;
 		private Label textLabel;
 		private Font font;
@@ -36,7 +35,6 @@ namespace test
 
 		public void Initialize (Scene scene)
 		{
-			this.scene = scene;
 			int boxHeight = AppMain.height / 3;
 			int boxTop = AppMain.height - boxHeight;
 
