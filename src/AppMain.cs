@@ -109,7 +109,6 @@ namespace test
 			} else {
 				PressCounter = 0;
 			}
-			Scene gameScene = Director.Instance.CurrentScene;
 			Director.Instance.Update ();
 		}
 

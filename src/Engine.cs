@@ -29,7 +29,7 @@ namespace test
 			label.Color = Colors.White;
 			// The position is given from the top of the screen. GameEngine2D measures Y upward, so
 			// Y is flipped and shifted down by one line's height.
-			position.Y = ((float)AppMain.height) - position.Y - ((float)label.CharWorldHeight);
+			position.Y = AppMain.height - position.Y - label.CharWorldHeight;
 			label.Position = position;
 			scene.AddChild (label);	
 			return label;
@@ -41,7 +41,7 @@ namespace test
 			FontMap fm = new FontMap(f, 512);
 			Label label = new Label(text, fm);
 			label.Color = Colors.Red;
-			position.Y = ((float)AppMain.height) - position.Y - ((float)label.CharWorldHeight);
+			position.Y = AppMain.height - position.Y - label.CharWorldHeight;
 			label.Position = position;
 			scene.AddChild (label);	
 			return label;
@@ -65,7 +65,7 @@ namespace test
 			if (isBackground) {
 				// Backgrounds ignore the position. They are stretched to the viewport and centred
 				// on the camera.
-				s.Scale = new Vector2 ((float)AppMain.width / (float)t.Width, (float)AppMain.height / (float)t.Height);
+				s.Scale = new Vector2 ((float)AppMain.width / t.Width, (float)AppMain.height / t.Height);
 				s.Position = scene.Camera.CalcBounds().Center;
 			} else {
 				s.Position = position; 	
@@ -75,8 +75,7 @@ namespace test
 		}
 
 		public static Texture2D CreateTexture(string filename){
-			Texture2D t = new Texture2D (filename, false);  
-			return t;
+			return new Texture2D (filename, false);
 		}
 
 		public static SpriteUV CreateRectangle (Scene scene, Texture2D texture, Vector2 position)
@@ -105,8 +104,6 @@ namespace test
 			return t;
 		}
 
-		private static DTween c;
-
 		public static void SetRectanglePosition(SpriteUV rect, Scene scene, Vector2 position){
 			// Vector2.Zero means centre on the camera, so the exact origin can't be chosen as a
 			// position.
@@ -125,21 +122,20 @@ namespace test
 			}
 		}
 
-		public static Vector2 MeasureString(string text, Sce.PlayStation.Core.Imaging.Font dialogueFont1){
+		public static Vector2 MeasureString(string text, Sce.PlayStation.Core.Imaging.Font font){
 			// The width comes from the last line only. The height is the width of "W" times the
 			// number of lines, standing in for the line height.
 			string[] result = text.Trim().Split ('\n');
 			text = result.Last();
 			return new Vector2(){ 
-				X = dialogueFont1.GetTextWidth(text),
-				Y = dialogueFont1.GetTextWidth("W")*result.Length
+				X = font.GetTextWidth(text),
+				Y = font.GetTextWidth("W")*result.Length
 			};
 		}
 
 		public static void ChangeScreens(GameScreen current, GameScreen destination){
 			current.HasFocus = false;
 			current.Menu.HasFocus = false;
-			Director d = Director.Instance;
 			var t = new TransitionSolidFade (destination.CurrentScene); 
 			 
 			// Two-second fade. Focus moves to the new screen right away, while the old scene may
@@ -148,7 +144,7 @@ namespace test
 			t.Duration = 2;
 			t.Tween = new DTween (x => Sce.PlayStation.HighLevel.GameEngine2D.Base.Math.PowEaseOut (x, 1)); 
 			  
-			d.ReplaceScene (t); 
+			Director.Instance.ReplaceScene (t); 
 			destination.HasFocus = true;
 			destination.Menu.HasFocus = true;
 		}

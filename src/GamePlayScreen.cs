@@ -65,7 +65,6 @@ namespace test
 		public GamePlayScreen()
 		{
 			gameDialogue = new DialogueManager ();
-			currentDialogue = new List<string> ();
 			rand = new Random ();
 			sceneDict = new Dictionary<string, GameScene> ();
 			RanOnce = false;
@@ -699,7 +698,6 @@ namespace test
 			} else {
 				AppMain.audioManager.PlayBuzzSound ();
 			}
-			temp = null;
 
 
 		}
