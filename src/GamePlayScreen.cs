@@ -130,8 +130,8 @@ namespace test
 
 			// Placeholder sprites whose textures are replaced on every scene change, so
 			// HandleScenes can always dispose the old texture first.
-			backgroundSpriteA = createDummyTexture (scene);
-			portraitSpriteA = createDummyTexture (scene);
+			backgroundSpriteA = createDummySprite (scene);
+			portraitSpriteA = createDummySprite (scene);
 
 			gameDialogue.Initialize (GetScene);
 			// Needs sceneDict filled above; the starting scene must have parsed or the lookup
@@ -143,9 +143,9 @@ namespace test
 
 		}
 
-		private SpriteUV createDummyTexture(Scene a)
+		private SpriteUV createDummySprite(Scene scene)
 		{
-			SpriteUV temp = Engine.CreateSprite (a, "Application/Content/UI/pointer.png", Vector2.Zero, true);
+			SpriteUV temp = Engine.CreateSprite (scene, "Application/Content/UI/pointer.png", Vector2.Zero, true);
 
 			temp.Visible = false;
 			// The pointer texture is disposed at once; HandleScenes disposes it again before
@@ -176,7 +176,7 @@ namespace test
 					string indexId = "";
 					String bg = "";
 					String portrait = "";
-					String idList = "";
+					String nextId = "";
 					String attribute = "";
 					String forkList = "";
 					String choiceList = "";
@@ -198,7 +198,7 @@ namespace test
 							portrait = line.Replace ("Portrait:", "").Trim ();
 
 						} else if (line.StartsWith ("Next:")) {
-							idList = line.Replace ("Next:", "").Trim ();
+							nextId = line.Replace ("Next:", "").Trim ();
 
 						} else if (line.StartsWith ("Attribute:")) {
 							attribute = line.Replace ("Attribute:", "").Trim ();
@@ -248,7 +248,7 @@ namespace test
 						}
 					}
 
-					GameScene parsedScene = new GameScene (indexId, bg, portrait, fixedDialogueStringList, fixedChoiceStringList, attribute, fixedForkStringList, idList);
+					GameScene parsedScene = new GameScene (indexId, bg, portrait, fixedDialogueStringList, fixedChoiceStringList, attribute, fixedForkStringList, nextId);
 
 					// A duplicate id throws here and that scene's reader is not closed.
 					sceneDict.Add (indexId, parsedScene);
@@ -368,7 +368,7 @@ namespace test
 			}
 		}
 
-		private void HandleAffection(){
+		private void HandleAttribute(){
 			//split by space
 			int amount = int.Parse(sceneDict [sceneIndex].Attribute.Trim().Split (' ').First ());
 			String attributeType = sceneDict [sceneIndex].Attribute.Trim().Split (' ').Last ();
@@ -649,9 +649,9 @@ namespace test
 					// message is dismissed.
 					if (!AttributeDone) {
 						if (sceneDict [sceneIndex].Attribute.Contains ("Affection")) {
-							HandleAffection ();
+							HandleAttribute ();
 						} else if (gameDialogue.ShowTextDialogue ("Earned " + sceneDict[sceneIndex].Attribute + "!",true)) {
-							HandleAffection ();
+							HandleAttribute ();
 						}
 					}
 				}
