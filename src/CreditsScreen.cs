@@ -31,7 +31,7 @@ namespace test
 			sceneList.Add(this.scene);
 
 			Menu.Initialize(this.scene, Vector2.Zero, 20, 
-			                "Application/Content/UI/OpenSans-Regular.ttf");
+			                Engine.OPEN_SANS_REGULAR);
 			// An empty item list is set, so the shared menu shows no entries on this screen.
 			Menu.SetItems(new List<string>());
 			this.CurrentScene = this.scene;

@@ -120,7 +120,7 @@ namespace test
 			scene.Camera.SetViewFromViewport();
 			sceneList.Add(scene);
 
-			Menu.Initialize(scene, Vector2.Zero, Engine.DIALOGUE_FONT_SIZE, "Application/Content/UI/OpenSans-Regular.ttf");
+			Menu.Initialize(scene, Vector2.Zero, Engine.DIALOGUE_FONT_SIZE, Engine.OPEN_SANS_REGULAR);
 			Menu.SetItems(new List<string>{ });
 
 

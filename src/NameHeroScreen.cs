@@ -72,7 +72,7 @@ namespace test
 			sceneList.Add(this.scene);
 			
 			Menu.Initialize(this.scene, Vector2.Zero, 
-			                (int) (Engine.DIALOGUE_FONT_SIZE * 1.6), "Application/Content/UI/OpenSans-Regular.ttf");
+			                (int) (Engine.DIALOGUE_FONT_SIZE * 1.6), Engine.OPEN_SANS_REGULAR);
 			
 			this.promptLabel = Engine.AddLabel(this.scene, "Choose a name!",
 			                                   new Vector2 (AppMain.width/5, AppMain.height/10),
@@ -96,13 +96,13 @@ namespace test
 				// Loop index i is 1-based, so every multiple of 10 is the last cell of a row; it
 				// is pushed to column 10 of the previous row instead of wrapping to column 0 of
 				// the next.
-				if(i % 10 == 0)
+				if(i % COLUMN_MOD == 0)
 				{
-					pos = new Vector2((int) (lettersPos.X + ((i%10 + 10)*AppMain.width/15)), (int) (lettersPos.Y + ((i/10-1)*AppMain.height/6)));					
+					pos = new Vector2((int) (lettersPos.X + ((i%COLUMN_MOD + COLUMN_MOD)*AppMain.width/15)), (int) (lettersPos.Y + ((i/COLUMN_MOD-1)*AppMain.height/6)));					
 				}
 				else
 				{
-					pos = new Vector2((int) (lettersPos.X + ((i%10)*AppMain.width/15)), (int) (lettersPos.Y + (i/10*AppMain.height/6)));					
+					pos = new Vector2((int) (lettersPos.X + ((i%COLUMN_MOD)*AppMain.width/15)), (int) (lettersPos.Y + (i/COLUMN_MOD*AppMain.height/6)));					
 				}
 				
 				this.lettersList.Add(Engine.AddLabel(this.scene, this.alphabet[i-1], pos,
